@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class MoreGameConfigDownload : MonoBehaviour
+{
+    WWW www = null;
+    bool started;
+    string filename;
+    private WebDownloadCallback downloadCallBack;
+
+    public void StartDownload(string url, string saveName, WebDownloadCallback cb)
+    {
+        www = new WWW(url);
+        filename = saveName;
+        downloadCallBack = cb;
+        started = true;
+    }
+
+    void Update()
+    {
+        if (started && www.isDone)
+        {
+            Debug.LogFormat("--download {0} completed!", filename);
+            if (www.bytes.Length > 0)
+            {
+                WebDataSave.SaveJsonToLocal(filename, www.bytes);
+                if (downloadCallBack != null)
+                {
+                    downloadCallBack(null);
+                }
+            }
+            started = false;
+            DestroyObject(this.gameObject);
+        }
+    }
+}

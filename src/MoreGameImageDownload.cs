@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class MoreGameImageDownload : MonoBehaviour
+{
+    WWW www = null;
+    bool started;
+    string filename;
+    MoreGameCellInfo _cellInfo;
+    private WebDownloadCallback downloadCallBack;
+
+    public void StartDownload(string url, string saveName, WebDownloadCallback cb, MoreGameCellInfo cellInfo)
+    {
+        www = new WWW(url);
+        filename = saveName;
+        downloadCallBack = cb;
+        _cellInfo = cellInfo;
+        started = true;
+    }
+
+    void Update()
+    {
+        if (started && www.isDone)
+        {
+            Debug.LogFormat("--download {0} completed!", filename);
+
+            if (_cellInfo != null)
+            {
+                _cellInfo.tex = new Texture2D(4, 4, TextureFormat.DXT1, false);
+                www.LoadImageIntoTexture(_cellInfo.tex);
+            }
+
+            WebDataSave.SaveImageToLocal(filename, www.bytes);
+             
+            if (downloadCallBack != null)
+            {
+                downloadCallBack(_cellInfo);
+            }
+            started = false;
+            DestroyObject(this.gameObject);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class SoundControllerOfChallengeMode : MonoBehaviour
+{
+
+    public AudioSource clickSource;
+
+    public AudioSource falseSource;
+
+    public AudioSource crossToolSource;
+
+    public AudioSource resetToolSource;
+
+    public AudioSource congratulationSource;
+
+    public AudioSource congratulation1Source;
+
+    public AudioSource gameOverSource;
+
+    public AudioSource addPointSource;
+
+    private static SoundControllerOfChallengeMode mInstance;
+
+    public static SoundControllerOfChallengeMode Instance
+    {
+        get
+        {
+            return mInstance;
+        }
+    }
+    // Use this for initialization
+    void Awake()
+    {
+        mInstance = this;
+        // The local variable is never used.
+        AudioClip click = clickSource.GetComponent<AudioClip>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Each flag is set elsewhere and cleared here after its sound plays, so one event plays
+        // one sound.
+        if (GameControllerOfChallengeMode.Instance.isClickedRightGrid)
+        {
+            clickSource.Play();
+            GameControllerOfChallengeMode.Instance.isClickedRightGrid = false;
+        }
+        if (GameControllerOfChallengeMode.Instance.isClickedCrossTool)
+        {
+            crossToolSource.Play();
+            GameControllerOfChallengeMode.Instance.isClickedCrossTool = false;
+        }
+        if (GameControllerOfChallengeMode.Instance.isClickedResetTool)
+        {
+            resetToolSource.Play();
+            GameControllerOfChallengeMode.Instance.isClickedResetTool = false;
+        }
+        // The flag is cleared without playing any sound.
+        if (CountRewardTimer.Instance.isAddRewardTime)
+        {
+            CountRewardTimer.Instance.isAddRewardTime = false;
+        }
+    }
+}
