@@ -5,15 +5,18 @@ using UnityEngine.Events;
 public class ConfigDownload : MonoBehaviour
 {
     private const string configFileName = "moregame.json"; 
-    private const string icoUrl = "http://203.0.113.10:8080/utilpro/more/";
+    // The more-games server; the scene sets it.
+    public string baseUrl = "http://203.0.113.10:8080";
+    private static string icoUrl;
     public static bool isDone = false;
 
     private void Awake()
     {
+        icoUrl = baseUrl + "/utilpro/more/";
         GameObject httpTaskObject = new GameObject();
         //Add the new component to the gameobject
         var download = httpTaskObject.AddComponent<MoreGameConfigDownload>();
-        download.StartDownload("http://203.0.113.10:8080/utilpro/moregame.gdo",
+        download.StartDownload(baseUrl + "/utilpro/moregame.gdo",
         configFileName, MoreGameConfigCheck);
     }
 

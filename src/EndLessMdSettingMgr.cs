@@ -80,6 +80,7 @@ public class EndLessMdSettingMgr : MonoBehaviour {
 
     public void ClickPlayBtn()
     {//点击开始游戏
+        isRefreshMode = AutoRefreshToggle.isOn;
         // In refresh mode the block count and timer from this screen are not applied.
         if (isRefreshMode==false)
         {
