@@ -137,29 +137,29 @@ public static class Build
 	}
 
 	/// <summary>
-	/// The services object every scene has: Leaderboard, IAP, BuyCallback with its pop-up and loading
-	/// overlay, VideoAD with its pop tip and loading overlay, ChartboostSetup, Rate and GPShare.
+	/// The services every scene has, on its canvas beside the LanguageManager: Leaderboard, IAP,
+	/// BuyCallback with its pop-up and loading overlay, VideoAD with its pop tip and loading overlay,
+	/// ChartboostSetup, Rate and GPShare.
 	/// </summary>
 	public static ServiceSet Services(GameObject canvas)
 	{
-		var services = Obj("Services");
 		var set = new ServiceSet();
-		services.AddComponent<Leaderboard>();
-		set.iap = services.AddComponent<IAP>();
-		set.buy = services.AddComponent<BuyCallback>();
+		canvas.AddComponent<Leaderboard>();
+		set.iap = canvas.AddComponent<IAP>();
+		set.buy = canvas.AddComponent<BuyCallback>();
 		var popUpPanel = Panel("PopUpPanel", canvas, false);
 		set.buy.popUp = Label("PopUpText", popUpPanel);
 		set.buy.Loading = Panel("BuyLoading", canvas, false);
 		set.buy.loadImage = set.buy.Loading.GetComponent<Image>();
-		var video = services.AddComponent<VideoAD>();
+		var video = canvas.AddComponent<VideoAD>();
 		video.Loading = Panel("VideoLoading", canvas, false);
 		video.loadImage = video.Loading.GetComponent<Image>();
 		video.popTip = Label("PopTip", canvas, "", null, false);
 		video.popTip.gameObject.AddComponent<PoptipMove>();
 		video.popTip.gameObject.AddComponent<PoptipAlfa>();
-		services.AddComponent<ChartboostSetup>();
-		set.rate = services.AddComponent<Rate>();
-		set.share = services.AddComponent<GPShare>();
+		canvas.AddComponent<ChartboostSetup>();
+		set.rate = canvas.AddComponent<Rate>();
+		set.share = canvas.AddComponent<GPShare>();
 		return set;
 	}
 

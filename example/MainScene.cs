@@ -22,6 +22,7 @@ public static class MainScene
 
 		var music = Obj("BGMusic");
 		menu.BGSource = Audio(music);
+		Host.MakePrefab(music);
 		menu.buttonSource = Audio(managers);
 		menu.settingController = new RuntimeAnimatorController();
 		menu.challengeModeController = new RuntimeAnimatorController();

@@ -227,8 +227,8 @@ public class ButtonManager : MonoBehaviour
 		{
 			allScore+=PlayerPrefs.GetInt(i+"Score");
 		}
-		Leaderboard.instance.ReportScore(PlayerPrefs.GetInt("Score"), "YOUR_ENDLESS_MODE_LEADERBOARD_ID");
-		Leaderboard.instance.ReportScore(allScore, "YOUR_CHALLENGE_MODE_LEADERBOARD_ID");
+		Leaderboard.instance.ReportScore(PlayerPrefs.GetInt("Score"), Leaderboard.ENDLESS_BEST_SCORE);
+		Leaderboard.instance.ReportScore(allScore, Leaderboard.LEVEL_TAOTAL_SCORE);
 
 		Leaderboard.instance.ShowLeaderboard();
 

@@ -66,7 +66,7 @@ public class GameController : MonoBehaviour
         if (totalPoint > PlayerPrefs.GetInt("Score"))
         {
             PlayerPrefs.SetInt("Score", totalPoint);
-            Leaderboard.instance.ReportScore(totalPoint, "LEADERBOARD_ID");
+            Leaderboard.instance.ReportScore(totalPoint, Leaderboard.ENDLESS_BEST_SCORE);
             LevelManager.Instance.isCreateNewRecord = true;
         }
     }

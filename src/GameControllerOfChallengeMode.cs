@@ -136,7 +136,7 @@ public class GameControllerOfChallengeMode : MonoBehaviour
             {
                 bestScorePointIn100Levels += PlayerPrefs.GetInt(levelCountIndex + "Score");
             }
-            Leaderboard.instance.ReportScore(bestScorePointIn100Levels, "LEADERBOARD_ID_PLACEHOLDER");
+            Leaderboard.instance.ReportScore(bestScorePointIn100Levels, Leaderboard.LEVEL_TAOTAL_SCORE);
             LevelManagerOfChallengeMode.Instance.isCreateNewRecord = true;
         }
     }

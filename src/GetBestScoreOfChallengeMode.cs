@@ -30,8 +30,8 @@ public class GetBestScoreOfChallengeMode : MonoBehaviour
 		// Reports both leaderboards only once per app run, guarded by the static flag.
 		if(!isStartAPP)
 		{
-			Leaderboard.instance.ReportScore(PlayerPrefs.GetInt("Score"), "YOUR_ENDLESS_MODE_LEADERBOARD_ID");
-			Leaderboard.instance.ReportScore(allScore, "YOUR_CHALLENGE_MODE_LEADERBOARD_ID");
+			Leaderboard.instance.ReportScore(PlayerPrefs.GetInt("Score"), Leaderboard.ENDLESS_BEST_SCORE);
+			Leaderboard.instance.ReportScore(allScore, Leaderboard.LEVEL_TAOTAL_SCORE);
 			isStartAPP = true;
 		}
 		return allScore;

@@ -144,7 +144,7 @@ public class LevelManagerOfChallengeMode : MonoBehaviour
                     {
                         totalScore += PlayerPrefs.GetInt(i + "Score");
                     }
-                    Leaderboard.instance.ReportScore(totalScore, "YOUR_LEADERBOARD_ID");
+                    Leaderboard.instance.ReportScore(totalScore, Leaderboard.LEVEL_TAOTAL_SCORE);
                     isCreateNewRecord = true;
                 }
                 isAddPointDone = true;

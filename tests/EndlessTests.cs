@@ -19,6 +19,6 @@ public class EndlessTests : GameTest
 		Assert.Equal(new[] { 48, 57 }, Blocks.Keys.OrderBy(k => k));
 		Assert.Equal("2", TextOf("ScoreText"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Score"));
-		Assert.Equal(2, Social.scores["LEADERBOARD_ID"]);
+		Assert.Equal(2, Social.scores[Leaderboard.ENDLESS_BEST_SCORE]);
 	}
 }

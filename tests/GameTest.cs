@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
 {
 	readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	readonly TextWriter output = Console.Out, errors = Console.Error;
-	readonly StringWriter printed = new StringWriter();
+	readonly StringWriter printed = new StringWriter(), logged = new StringWriter();
 
 	static readonly List<(FieldInfo field, object value)> fresh = new List<(FieldInfo, object)>();
 
@@ -59,7 +59,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable(Application.DataFolderVariable, folder);
 		Language("en-US");
 		Console.SetOut(printed);
-		Console.SetError(TextWriter.Null);
+		Console.SetError(logged);
 	}
 
 	public void Dispose()
@@ -80,6 +80,9 @@ public abstract class GameTest : IDisposable
 		printed.GetStringBuilder().Clear();
 		return text;
 	}
+
+	/// <summary>What Debug.Log wrote.</summary>
+	protected string Logged() { return logged.ToString(); }
 
 	/// <summary>Runs the start program's commands; returns what they print.</summary>
 	protected static string Do(params string[] commands)
