@@ -103,7 +103,6 @@ namespace UnityEngine
 				if (op.allowSceneActivation)
 				{
 					loading.Remove(op);
-					op.isDone = true;
 					pendingScene = op.sceneName;
 				}
 			}
