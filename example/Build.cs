@@ -163,13 +163,109 @@ public static class Build
 		return set;
 	}
 
-	/// <summary>A comment (rating) panel with its yes and close buttons.</summary>
-	public static GameObject CommentPanel(GameObject canvas, UnityAction yes, UnityAction close)
+	/// <summary>Assigns the ten per-set fields PREFIX + set name (spriteOfSeKuai …), as the inspector would.</summary>
+	public static void PerSet(object target, string prefix, object[] sets)
 	{
+		for (int i = 0; i < SetNames.Length; i++)
+			target.GetType().GetField(prefix + SetNames[i]).SetValue(target, sets[i]);
+	}
+
+	/// <summary>Gives each AudioSource field of a sound controller a source on its object.</summary>
+	public static void Sources(Component controller)
+	{
+		foreach (var field in controller.GetType().GetFields().Where(f => f.FieldType == typeof(AudioSource)))
+			field.SetValue(controller, Audio(controller.gameObject));
+	}
+
+	/// <summary>Gives each RuntimeAnimatorController field of a button manager a (blank) controller.</summary>
+	public static void Animations(Component manager)
+	{
+		foreach (var field in manager.GetType().GetFields().Where(f => f.FieldType == typeof(RuntimeAnimatorController)))
+			field.SetValue(manager, new RuntimeAnimatorController());
+	}
+
+	/// <summary>A board's game controller: T with its effect prefabs, on an object whose collider takes the taps once enabled.</summary>
+	public static T Controller<T>(string name) where T : Component, new()
+	{
+		var board = Obj(name);
+		board.AddComponent<BoxCollider2D>().enabled = false;
+		var game = board.AddComponent<T>();
+		dynamic effects = game;
+		effects.star = SpritePrefab("Star");
+		effects.lineRenderer = SpritePrefab("Line");
+		effects.addPointText = TextPrefab("AddPointText");
+		return game;
+	}
+
+	/// <summary>The board's root, off the world origin, holding the grid of cells that T builds.</summary>
+	public static T Grid<T>(out GameObject center) where T : Component, new()
+	{
+		center = Obj("GridCenter");
+		center.transform.localPosition = new Vector3(-6f, -8f, 0f);
+		var grid = Obj("Grid", center).AddComponent<T>();
+		dynamic cells = grid;
+		cells.GridSprites = new[] { Blank("light"), Blank("dark") };
+		cells._grid = SpritePrefab("Cell");
+		return grid;
+	}
+
+	/// <summary>
+	/// The parts both board scenes' button managers share by name: the first-play panel, the cross and
+	/// reset tools with their counts, their buy panels and the comment panel.
+	/// </summary>
+	public static void Tools(dynamic buttons, GameObject canvas, GameObject tools)
+	{
+		var firstPlay = Panel("PauseForFirstUI", canvas, false);
+		Bilingual("HowToPlay", firstPlay, "点击空格，消除四个方向上最近的相同方块", "Tap an empty cell to clear the nearest matching blocks in the four directions");
+		buttons.pauseForFirstUI = firstPlay;
+		buttons.CrossButton = Button("CrossButton", tools, () => buttons.ClickCrossToolButton());
+		buttons.crossToolCountText = Label("CrossCountText", tools);
+		buttons.ResetButton = Button("ResetButton", tools, () => buttons.ClickResetToolButton());
+		buttons.resetToolCountText = Label("ResetCountText", tools);
+		var buyCross = Panel("PurchaseCrossUI", canvas, false);
+		Bilingual("BuyCrossTitle", buyCross, "十字消除道具", "Cross tool");
+		Button("BuyCrossButton", buyCross, () => buttons.ClickPurchaseCrossToolButton());
+		buttons.crossFreeBtn = Button("FreeCrossButton", buyCross, () => buttons.ClickPurchaseCrossToolButtonForFree()).gameObject;
+		buttons.crossVideoTimeText = Label("CrossVideoTimeText", buyCross, "", null, false);
+		Button("CrossBackButton", buyCross, () => buttons.ClickBackButtonInPurchaseCrossToolUI());
+		buttons.purchaseCrossButton = buyCross;
+		var buyReset = Panel("PurchaseResetUI", canvas, false);
+		Bilingual("BuyResetTitle", buyReset, "重排道具", "Reset tool");
+		Button("BuyResetButton", buyReset, () => buttons.ClickPurchaseResetToolButton());
+		buttons.resetFreeBtn = Button("FreeResetButton", buyReset, () => buttons.ClickPurchaseResetToolButtonForFree()).gameObject;
+		buttons.resetVideoTimeText = Label("ResetVideoTimeText", buyReset, "", null, false);
+		Button("ResetBackButton", buyReset, () => buttons.ClickBackButtonInPurchaseResetToolUI());
+		buttons.purchaseResetBlockButtonUI = buyReset;
 		var comment = Panel("CommentUI", canvas, false);
 		Bilingual("CommentText", comment, "喜欢就给个好评吧", "Rate us if you like it");
-		Button("CommentYesButton", comment, yes);
-		Button("CommentCloseButton", comment, close);
-		return comment;
+		Button("CommentYesButton", comment, () => buttons.ClickYesBtnInCommentUI());
+		Button("CommentCloseButton", comment, () => buttons.ClickCloseBtnInCommentUI());
+		buttons.commentUI = comment;
+	}
+
+	/// <summary>
+	/// A level's detail panel as both level scenes show it: the title in either language, goal, time,
+	/// block count, and the rows of block pictures that the pictures component holds.
+	/// </summary>
+	public static void LevelDetails(dynamic detail, dynamic pictures, GameObject levelUI)
+	{
+		var titles = new[] { Obj("LevelTitleCn", levelUI), Obj("LevelTitleEn", levelUI) };
+		titles[0].tag = "Chinese";
+		titles[1].tag = "English";
+		Label("LevelTitleCnText", titles[0]);
+		Label("LevelTitleEnText", titles[1]);
+		detail.leveltitle = titles;
+		GameObject goal = Obj("Goal", levelUI), time = Obj("Time", levelUI), blocks = Obj("Blocks", levelUI);
+		Label("GoalText", goal);
+		Label("TimeText", time);
+		Label("BlockCountText", blocks);
+		detail.victoryBlockNum = goal;
+		detail.limitTime = time;
+		detail.initBlockNum = blocks;
+		GameObject single = Obj("BlockTypeForSingle", levelUI), pairs = Obj("BlockTypeForDouble", levelUI);
+		detail.blockTypeForSingle = single;
+		detail.blockTypeForDouble = pairs;
+		pictures._typesOfSingle = Enumerable.Range(0, 7).Select(i => Picture("Single" + i, single, false).gameObject).ToArray();
+		pictures._typesOfDouble = Enumerable.Range(0, 8).Select(i => Picture("Double" + i, pairs, false).gameObject).ToArray();
 	}
 }

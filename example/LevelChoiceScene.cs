@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
@@ -10,25 +9,14 @@ public static class LevelChoiceScene
 	{
 		var canvas = Canvas("Canvas");
 		Services(canvas);
-		var sets = SpriteSets();
 		var managers = Obj("Managers");
 		managers.AddComponent<InitLevelLock>();
 		var levels = managers.AddComponent<InitUserLevel>();
-		levels.spriteOfSeKuai = sets[0];
-		levels.spriteOfShuiGuo = sets[1];
-		levels.spriteOfTangGuo = sets[2];
-		levels.spriteOfBoLang = sets[3];
-		levels.spriteOfMaJiang = sets[4];
-		levels.spriteOfTaiQiu = sets[5];
-		levels.spriteOfGuoQi = sets[6];
-		levels.spriteOfJiHe = sets[7];
-		levels.spriteOfEC = sets[8];
-		levels.spriteOfZiRan = sets[9];
+		PerSet(levels, "spriteOf", SpriteSets());
 		var detail = managers.AddComponent<LevelChoiceOfLevelChoiceScene>();
 		var buttons = managers.AddComponent<ButtonManagerOfLevelChoice>();
 		buttons.buttonSource = Audio(managers);
-		buttons.levelChoiceUIController = new RuntimeAnimatorController();
-		buttons.levelUIController = new RuntimeAnimatorController();
+		Animations(buttons);
 
 		var choice = Panel("LevelChoiceUI", canvas);
 		Bilingual("LevelChoiceTitle", choice, "选择关卡", "Choose a level");
@@ -50,21 +38,7 @@ public static class LevelChoiceScene
 		addEvent.buttonSource = buttons.buttonSource;
 
 		var level = Panel("LevelUI", canvas, false);
-		detail.leveltitle = new[] { Obj("LevelTitleCn", level), Obj("LevelTitleEn", level) };
-		detail.leveltitle[0].tag = "Chinese";
-		detail.leveltitle[1].tag = "English";
-		Label("LevelTitleCnText", detail.leveltitle[0]);
-		Label("LevelTitleEnText", detail.leveltitle[1]);
-		detail.victoryBlockNum = Obj("Goal", level);
-		Label("GoalText", detail.victoryBlockNum);
-		detail.limitTime = Obj("Time", level);
-		Label("TimeText", detail.limitTime);
-		detail.initBlockNum = Obj("Blocks", level);
-		Label("BlockCountText", detail.initBlockNum);
-		detail.blockTypeForSingle = Obj("BlockTypeForSingle", level);
-		detail.blockTypeForDouble = Obj("BlockTypeForDouble", level);
-		levels._typesOfSingle = Enumerable.Range(0, 7).Select(i => Picture("Single" + i, detail.blockTypeForSingle, false).gameObject).ToArray();
-		levels._typesOfDouble = Enumerable.Range(0, 8).Select(i => Picture("Double" + i, detail.blockTypeForDouble, false).gameObject).ToArray();
+		LevelDetails(detail, levels, level);
 		Button("PlayButton", level, buttons.ClickPlayButtonInLevel);
 		Button("LevelBackButton", level, buttons.ClickBackButtonInLevel);
 		detail.levelUI = buttons.levelUI = level;

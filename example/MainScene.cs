@@ -24,11 +24,7 @@ public static class MainScene
 		menu.BGSource = Audio(music);
 		Host.MakePrefab(music);
 		menu.buttonSource = Audio(managers);
-		menu.settingController = new RuntimeAnimatorController();
-		menu.challengeModeController = new RuntimeAnimatorController();
-		menu.challengeButtonController = new RuntimeAnimatorController();
-		menu.endlessModeController = new RuntimeAnimatorController();
-		menu.endlessButtonController = new RuntimeAnimatorController();
+		Animations(menu);
 
 		var start = Panel("GameStartUI", canvas);
 		menu.gameStartUI = start;
