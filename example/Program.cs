@@ -62,7 +62,8 @@ public static class Program
 					return "no board here\n";
 				if (row < 0 || row >= 9 || column < 0 || column >= 12)
 					return "no cell " + row + " " + column + " (rows 0-8, columns 0-11)\n";
-				Host.Tap(cells[row, column].transform.position);
+				if (!Host.Tap(cells[row, column].transform.position))
+					return "the board takes no tap now\n";
 				Settle();
 				return "";
 			case "wait" when words.Length == 2 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds):

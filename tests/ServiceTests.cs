@@ -71,7 +71,7 @@ public class ServiceTests : GameTest
 		Assert.True(Active("PauseUI"));
 		Assert.Contains("interstitial shown", Printed());
 		Assert.False(Interactable("CrossButton"));
-		Play("tap 4 3", "wait 10");
+		Assert.Equal("the board takes no tap now\n", Do("tap 4 3", "wait 10"));
 		Assert.Equal(14, Blocks.Count);
 		Play("click ContinueButton", "tap 4 3", "wait 1");
 		Assert.False(Active("PauseUI"));
@@ -90,7 +90,7 @@ public class ServiceTests : GameTest
 		Play("click PauseButton");
 		Assert.True(Active("PauseUI"));
 		Assert.DoesNotContain("interstitial", Printed());
-		Play("tap 4 3", "wait 3");
+		Assert.Equal("the board takes no tap now\n", Do("tap 4 3", "wait 3"));
 		Assert.Contains("interstitial shown", Printed());
 		Assert.Equal(time, TextOf("TimerText"));
 		Assert.Equal("0", TextOf("ScoreText"));
@@ -171,7 +171,7 @@ public class ServiceTests : GameTest
 		Play("click CrossButton");
 		Assert.True(Active("PurchaseCrossUI"));
 		Assert.False(Interactable("PauseButton"));
-		Play("tap 4 3", "wait 10");
+		Assert.Equal("the board takes no tap now\n", Do("tap 4 3", "wait 10"));
 		Assert.Equal(14, Blocks.Count);
 		Play("click CrossBackButton");
 		Assert.False(Active("PurchaseCrossUI"));
