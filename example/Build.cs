@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -128,29 +127,19 @@ public static class Build
 		Label(name + "En", parent, english, "English");
 	}
 
-	public class ServiceSet
-	{
-		public IAP iap;
-		public Rate rate;
-		public GPShare share;
-		public BuyCallback buy;
-	}
-
 	/// <summary>
 	/// The services every scene has, on its canvas beside the LanguageManager: Leaderboard, IAP,
 	/// BuyCallback with its pop-up and loading overlay, VideoAD with its pop tip and loading overlay,
 	/// ChartboostSetup, Rate and GPShare.
 	/// </summary>
-	public static ServiceSet Services(GameObject canvas)
+	public static void Services(GameObject canvas)
 	{
-		var set = new ServiceSet();
 		canvas.AddComponent<Leaderboard>();
-		set.iap = canvas.AddComponent<IAP>();
-		set.buy = canvas.AddComponent<BuyCallback>();
-		var popUpPanel = Panel("PopUpPanel", canvas, false);
-		set.buy.popUp = Label("PopUpText", popUpPanel);
-		set.buy.Loading = Panel("BuyLoading", canvas, false);
-		set.buy.loadImage = set.buy.Loading.GetComponent<Image>();
+		canvas.AddComponent<IAP>();
+		var buy = canvas.AddComponent<BuyCallback>();
+		buy.popUp = Label("PopUpText", Panel("PopUpPanel", canvas, false));
+		buy.Loading = Panel("BuyLoading", canvas, false);
+		buy.loadImage = buy.Loading.GetComponent<Image>();
 		var video = canvas.AddComponent<VideoAD>();
 		video.Loading = Panel("VideoLoading", canvas, false);
 		video.loadImage = video.Loading.GetComponent<Image>();
@@ -158,9 +147,8 @@ public static class Build
 		video.popTip.gameObject.AddComponent<PoptipMove>();
 		video.popTip.gameObject.AddComponent<PoptipAlfa>();
 		canvas.AddComponent<ChartboostSetup>();
-		set.rate = canvas.AddComponent<Rate>();
-		set.share = canvas.AddComponent<GPShare>();
-		return set;
+		canvas.AddComponent<Rate>();
+		canvas.AddComponent<GPShare>();
 	}
 
 	/// <summary>Assigns the ten per-set fields PREFIX + set name (spriteOfSeKuai …), as the inspector would.</summary>

@@ -10,7 +10,8 @@ public static class MainScene
 	public static void Create()
 	{
 		var canvas = Canvas("Canvas");
-		var services = Services(canvas);
+		Services(canvas);
+		var iap = canvas.GetComponent<IAP>();
 		var managers = Obj("Managers");
 		var menu = managers.AddComponent<ButtonManager>();
 		managers.AddComponent<BannerShow>();
@@ -52,15 +53,15 @@ public static class MainScene
 		Button("HomeButton", setting, menu.OnClickedOfHomeButton);
 		menu.SoundOnButton = Button("SoundOnButton", setting, menu.OnClickedOfSoundButton).gameObject;
 		menu.SoundOffButton = Button("SoundOffButton", setting, menu.OnClickedOfSoundOffButton).gameObject;
-		menu.comment_Btn = Button("CommentButton", setting, services.rate.RateStar);
+		menu.comment_Btn = Button("CommentButton", setting, canvas.GetComponent<Rate>().RateStar);
 		menu.moregames_Btn = Button("MoreGamesButton", setting, () => moreGameUI.SetActive(true));
-		var remove = Button("RemoveAdsButton", setting, services.iap.Remove_Ads);
-		var restore = Button("RestoreButton", setting, services.iap.Restore_IAP);
+		var remove = Button("RemoveAdsButton", setting, iap.Remove_Ads);
+		var restore = Button("RestoreButton", setting, iap.Restore_IAP);
 		menu.removeBtn = remove.gameObject;
 		menu.restoreBtn = restore.gameObject;
-		services.iap.removeADButton = resetAD.removeADButton = remove;
-		services.iap.restoreButton = resetAD.restoreButton = restore;
-		Button("ShareButton", setting, services.share.OnShare);
+		iap.removeADButton = resetAD.removeADButton = remove;
+		iap.restoreButton = resetAD.restoreButton = restore;
+		Button("ShareButton", setting, canvas.GetComponent<GPShare>().OnShare);
 		Button("BuildDateButton", setting, resetAD.AdLogSwitch);
 		Label("BuildDateText", setting).gameObject.AddComponent<BuildDate>();
 
