@@ -13,8 +13,9 @@ using Xunit;
 
 /// <summary>
 /// Each test starts a fresh game: the static state of the game, the stand-ins and the start program
-/// is set back to what a new process has, PlayerPrefs live in a folder of the test's own, and
-/// standard output is kept for the asserts. A test fails if any message or handler threw.
+/// is set back to what a new process has, the game's randomness is seeded, PlayerPrefs live in a
+/// folder of the test's own, and standard output is kept for the asserts. A test fails if any
+/// message or handler threw.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -57,6 +58,7 @@ public abstract class GameTest : IDisposable
 		foreach (var (field, value) in fresh)
 			field.SetValue(null, Renew(value));
 		Environment.SetEnvironmentVariable(Application.DataFolderVariable, folder);
+		UnityEngine.Random.InitState(7);
 		Language("en-US");
 		Console.SetOut(printed);
 		Console.SetError(logged);
