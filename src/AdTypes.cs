@@ -3,7 +3,7 @@
 /// </summary>
 public enum AdBannerType
 {
-	AD_BANNER_ADMOB
+	AD_BANNER_ADMOB = 2
 }
 
 /// <summary>

@@ -194,22 +194,7 @@ public class ChallengeTests : GameTest
 	}
 
 	[Fact]
-	public void ThePromptComesWhenTheCountIsSixAndYesOpensTheStoreForGood()
-	{
-		Challenge(1);
-		PlayerPrefs.SetInt("ShowCommentUICount", 6);
-		Win(1);
-		Assert.True(Active("CommentUI"));
-		Assert.Equal(0, PlayerPrefs.GetInt("ShowCommentUICount"));
-		Printed();
-		Do("click CommentYesButton");
-		Assert.Contains("open url: https://", Printed());
-		Assert.False(Active("CommentUI"));
-		Assert.Equal(-1, PlayerPrefs.GetInt("ShowCommentUICount"));
-	}
-
-	[Fact]
-	public void TheRatingCountGrowsToSixWithoutAPromptCloseKeepsItAndMinusOneEndsIt()
+	public void TheRatingCountGrowsToSixThenPromptsCloseRestartsItAndYesEndsIt()
 	{
 		Challenge(1);
 		PlayerPrefs.SetInt("ShowCommentUICount", 5);
@@ -223,7 +208,14 @@ public class ChallengeTests : GameTest
 		Do("click CommentCloseButton");
 		Assert.False(Active("CommentUI"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowCommentUICount"));
-		PlayerPrefs.SetInt("ShowCommentUICount", -1);
+		PlayerPrefs.SetInt("ShowCommentUICount", 6);
+		Do("click CongratulationReplayButton", "wait 2");
+		Win(1);
+		Printed();
+		Do("click CommentYesButton");
+		Assert.Contains("open url: https://", Printed());
+		Assert.False(Active("CommentUI"));
+		Assert.Equal(-1, PlayerPrefs.GetInt("ShowCommentUICount"));
 		Do("click CongratulationReplayButton", "wait 2");
 		Win(1);
 		Assert.False(Active("CommentUI"));

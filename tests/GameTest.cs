@@ -163,15 +163,5 @@ public abstract class GameTest : IDisposable
 		return null;
 	}
 
-	/// <summary>An empty cell with no matching neighbours, or none.</summary>
-	protected static (int row, int column)? FindMiss()
-	{
-		for (int row = 0; row < 9; row++)
-			for (int column = 0; column < 12; column++)
-				if (!Blocks.ContainsKey(row * 12 + column) && Neighbours(row, column).GroupBy(Picture).All(g => g.Count() == 1))
-					return (row, column);
-		return null;
-	}
-
 	protected static void Tap((int row, int column)? cell) { Do("tap " + cell.Value.row + " " + cell.Value.column); }
 }

@@ -142,12 +142,15 @@ public class MenuTests : GameTest
 	public void MoreGamesReadCachedIconsAndSkipAFailedList()
 	{
 		var site = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
+		Build.MoreGameUrl = "file://" + site;
+		StartSeen();
+		Assert.Empty(MoreGameDataSource.instance.cellList);
+		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "moregame.json")));
 		Directory.CreateDirectory(Path.Combine(site, "utilpro"));
 		File.Copy(Path.Combine(ServerFolder(), "utilpro", "moregame.gdo"), Path.Combine(site, "utilpro", "moregame.gdo"));
 		foreach (var icon in Directory.GetFiles(Path.Combine(ServerFolder(), "utilpro", "more")))
 			File.Copy(icon, Path.Combine(Application.persistentDataPath, Path.GetFileName(icon)));
-		Build.MoreGameUrl = "file://" + site;
-		StartSeen();
+		Program.Start();
 		Directory.Delete(site, true);
 		Assert.Equal(3, MoreGameDataSource.instance.cellList.Count);
 		Assert.All(MoreGameDataSource.instance.cellList.Cast<MoreGameCellInfo>(), info => Assert.Equal(64, info.tex.height));

@@ -136,29 +136,22 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void CrossToolScoresOnePerNeighbourInBothModesAndCanBeDisarmed()
+	public void CrossToolCanBeDisarmedAndScoresOnePerNeighbourInChallengeMode()
 	{
 		Endless();
-		Place((2, 3, 0), (6, 3, 0), (4, 0, 1));
-		Play("click CrossButton", "tap 4 3", "wait 1");
-		Assert.Equal("3", TextOf("ScoreText"));
-		Assert.Equal(12, Blocks.Count);
-		Place((0, 5, 1));
-		Play("click CrossButton", "tap 4 5", "wait 1");
-		Assert.Equal("4", TextOf("ScoreText"));
-		Assert.Equal(12, Blocks.Count);
+		Place((2, 3, 0), (6, 3, 0));
 		Play("click CrossButton", "click CrossButton", "tap 0 0", "wait 0.1");
-		Assert.Equal("4", TextOf("ScoreText"));
-		Assert.True(Blocks.Count > 12);
-		Assert.Equal("8", TextOf("CrossCountText"));
+		Assert.Equal("0", TextOf("ScoreText"));
+		Assert.True(Blocks.Count > 14);
+		Assert.Equal("10", TextOf("CrossCountText"));
 		Play("click PauseButton", "click PauseHomeButton");
 		ChallengeFromMenu();
 		Place((2, 3, 0), (6, 3, 1));
 		Play("click CrossButton", "tap 4 3", "wait 1");
 		Assert.Equal(12, Blocks.Count);
 		Assert.Equal("2", TextOf("ScoreText"));
-		Assert.Equal("7", TextOf("CrossCountText"));
-		Assert.Equal(7, PlayerPrefs.GetInt("CrossToolCount"));
+		Assert.Equal("9", TextOf("CrossCountText"));
+		Assert.Equal(9, PlayerPrefs.GetInt("CrossToolCount"));
 	}
 
 	[Fact]

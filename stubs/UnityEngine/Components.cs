@@ -21,7 +21,7 @@ namespace UnityEngine
 	public class Font : Object { }
 	public class AudioClip : Object { }
 	public class RuntimeAnimatorController : Object { }
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+	public enum AnimatorUpdateMode { UnscaledTime }
 
 	public class SpriteRenderer : Component
 	{

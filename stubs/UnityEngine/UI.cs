@@ -76,12 +76,10 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		[SerializeField] float minimum;
 		[SerializeField] float maximum = 1f;
 		[SerializeField] float current;
 
-		public float minValue { get { return minimum; } set { minimum = value; this.value = current; } }
 		public float maxValue { get { return maximum; } set { maximum = value; this.value = current; } }
-		public float value { get { return current; } set { current = Math.Clamp(value, minimum, Math.Max(minimum, maximum)); } }
+		public float value { get { return current; } set { current = Math.Clamp(value, 0f, Math.Max(0f, maximum)); } }
 	}
 }
