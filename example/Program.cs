@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -96,13 +97,20 @@ public static class Program
 		return found;
 	}
 
-	static GameObject[,] Cells()
+	/// <summary>The board's cells, or null where the scene has no board.</summary>
+	public static GameObject[,] Cells()
 	{
 		if (Host.SceneName == "EndlessMode" && GridCreater.Instance)
 			return GridCreater.Instance.gridArray;
 		if (Host.SceneName == "ChallengeMode" && GridCreaterOfChallengeMode.Instance)
 			return GridCreaterOfChallengeMode.Instance.gridArray;
 		return null;
+	}
+
+	/// <summary>The board's blocks by cell, row * 12 + column.</summary>
+	public static Dictionary<int, GameObject> Blocks()
+	{
+		return Host.SceneName == "EndlessMode" ? BlockCreater.Instance.IdDic : BlockCreaterOfChallengeMode.Instance.IdDicOfChallengeMode;
 	}
 
 	/// <summary>The board, a letter per block picture and "." for an empty cell, and the active panels.</summary>
@@ -112,7 +120,7 @@ public static class Program
 		var cells = Cells();
 		if (cells != null)
 		{
-			var blocks = Host.SceneName == "EndlessMode" ? BlockCreater.Instance.IdDic : BlockCreaterOfChallengeMode.Instance.IdDicOfChallengeMode;
+			var blocks = Blocks();
 			text.Append("column" + string.Concat(Enumerable.Range(0, 12).Select(c => string.Format("{0,3}", c))) + "\n");
 			for (int r = 0; r < 9; r++)
 			{

@@ -114,12 +114,18 @@ public abstract class GameTest : IDisposable
 	protected static void Challenge(int level)
 	{
 		StartSeen();
-		Do("click ToChallengeButton", "wait 1.5", "click ChallengeModeButton", "click Level" + level, "click PlayButton", "wait 2");
+		PlayLevel(level);
+	}
+
+	/// <summary>From the menu through the level list into level N's game; returns what it prints.</summary>
+	protected static string PlayLevel(int level)
+	{
+		return Do("click ToChallengeButton", "wait 1.5", "click ChallengeModeButton", "click Level" + level, "click PlayButton", "wait 2");
 	}
 
 	protected static bool InChallenge { get { return Host.SceneName == "ChallengeMode"; } }
-	protected static Dictionary<int, GameObject> Blocks { get { return InChallenge ? BlockCreaterOfChallengeMode.Instance.IdDicOfChallengeMode : BlockCreater.Instance.IdDic; } }
-	protected static GameObject[,] Cells { get { return InChallenge ? GridCreaterOfChallengeMode.Instance.gridArray : GridCreater.Instance.gridArray; } }
+	protected static Dictionary<int, GameObject> Blocks { get { return Program.Blocks(); } }
+	protected static GameObject[,] Cells { get { return Program.Cells(); } }
 
 	/// <summary>Empties the board and puts the given pictures (index in the set) on the given cells.</summary>
 	protected static void Board(params (int row, int column, int picture)[] blocks)

@@ -37,7 +37,7 @@ public class ServiceTests : GameTest
 
 	static void ChallengeFromMenu()
 	{
-		Play("click ToChallengeButton", "wait 1.5", "click ChallengeModeButton", "click Level1", "click PlayButton", "wait 2");
+		Assert.Equal("", PlayLevel(1));
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ namespace DG.Tweening
 	{
 		internal UnityEngine.Object target;
 		internal float duration, elapsed;
-		internal Action<float> begin;
+		internal Action begin;
 		internal Action<float> apply;
 
 		static List<Tweener> running = new List<Tweener>();
@@ -24,7 +24,7 @@ namespace DG.Tweening
 		{
 			var tween = new Tweener { target = target, duration = duration };
 			T start = default(T);
-			tween.begin = t => start = get();
+			tween.begin = () => start = get();
 			tween.apply = t => set(t >= 1f ? end : lerp(start, end, t));
 			running.Add(tween);
 			if (!hooked)
@@ -45,7 +45,7 @@ namespace DG.Tweening
 					continue;
 				}
 				if (tween.elapsed == 0f)
-					tween.begin(0f);
+					tween.begin();
 				tween.elapsed += Time.deltaTime;
 				float t = tween.duration <= 0f ? 1f : Math.Min(1f, tween.elapsed / tween.duration);
 				tween.apply(t);

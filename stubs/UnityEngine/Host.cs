@@ -421,14 +421,13 @@ namespace UnityEngine
 					Send(b, method, value);
 		}
 
-		static bool Send(Component target, string name, object value)
+		static void Send(Component target, string name, object value)
 		{
 			var m = FindMethod(target.GetType(), name, value == null ? 0 : 1);
 			if (m == null)
-				return false;
+				return;
 			try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value }); }
 			catch (TargetInvocationException e) { Report(e.InnerException); }
-			return true;
 		}
 
 		static MethodInfo FindMethod(Type type, string name, int arguments)
