@@ -167,6 +167,10 @@ public class BlockCreater : MonoBehaviour {
 
 	public void CreateRandomBlock(){
 
+		// GetUniqueID needs a free cell, so no block is made on a full board.
+		if (IdDic.Count >= GridCreater.Instance.gridCount)
+			return;
+
 		// type indexes into the same theme array that is instantiated below, so it always lies
 		// within that array's length.
 		type = Random.Range (0,TypeOfBlock(LevelManager.levelCount).Length);

@@ -85,9 +85,10 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     // Use this for initialization
     public void Start()
     {
-        // A stored value of 3 shows the first-play pause panel once; writing 1 makes the continue
-        // button take the tutorial-closing branch later.
-        if (PlayerPrefs.GetInt("showHowToPlay") == 3)
+        // A stored value of 3 shows the first-play pause panel; writing 1 makes the continue button
+        // take the tutorial-closing branch later. A 1 found here was left by a game quit on that
+        // panel, so the panel shows again.
+        if (PlayerPrefs.GetInt("showHowToPlay") == 3 || PlayerPrefs.GetInt("showHowToPlay") == 1)
         {
             pauseForFirstUI.SetActive(true);
             CountTime.Instance.isStopGame = true;

@@ -44,8 +44,9 @@ public class ButtonManagerOfEndlessMode : MonoBehaviour
 		mInstance = this;
 
 		// A value of 3 shows the first-time pause overlay and stops the game; it is then set to 1
-		// so ClickContinueButton can close the tutorial.
-		if (PlayerPrefs.GetInt("showHowToPlay") == 3)  
+		// so ClickContinueButton can close the tutorial. A 1 found here was left by a game quit on
+		// the overlay, so it shows again.
+		if (PlayerPrefs.GetInt("showHowToPlay") == 3 || PlayerPrefs.GetInt("showHowToPlay") == 1)  
 		{   
 			pauseForFirstUI.SetActive(true);
 			GridCreater.Instance.isStopGame = true;

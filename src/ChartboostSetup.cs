@@ -71,7 +71,8 @@ public class ChartboostSetup : MonoBehaviour {
     }
 
     /// <summary>
-    /// The reward handoff to VideoAD happens on close, not in didCompleteRewardedVideo.
+    /// The reward handoff to VideoAD happens on close, not in didCompleteRewardedVideo, and only for
+    /// a video that was watched to the end.
     /// </summary>
     void didCloseRewardedVideo(CBLocation location)
     {
@@ -79,7 +80,10 @@ public class ChartboostSetup : MonoBehaviour {
 		// Caching the next video here lets a later ChartboostVideoReady find one ready.
 		Chartboost.cacheRewardedVideo (CBLocation.HomeScreen);
 
-		VideoAD.instance.RewardedVideoCallback ();
+		if (chartComplete) {
+			chartComplete = false;
+			VideoAD.instance.RewardedVideoCallback ();
+		}
     }
 
     void didClickRewardedVideo(CBLocation location)

@@ -34,6 +34,10 @@ public class ConfigDownload : MonoBehaviour
         }
 
         var items = GetConfigData(configFileName);
+        if (items == null)
+        {
+            return;
+        }
         isDone = true;
 
         for (int i = 0; i < items.Length; i++)

@@ -78,11 +78,12 @@ public class InitUserLevel : MonoBehaviour {
         return null;
 	}
 	/// <summary>
-	/// The lists are static and only ever appended to, so each Awake adds another 100 entries after
-	/// the first; lookups by level index keep reading the first 100.
+	/// The lists are static, so each Awake empties them before it adds the 100 entries again.
 	/// </summary>
 	void InitLevelData()
 	{
+		foreach (List<string> list in new List<string>[] { listReduceRewardBarTimer, listSubtype, listBlockCount, listTime, listProgressReward, listTimeReward, listMistakeReduce, listProgressReduceTime, listProgressReduceCount, listVictoryBlockCount })
+			list.Clear();
 		// Assumes SaveManager.instance.levelData holds at least 100 entries.
 		for(int i=0;i<100;i++){
 			listReduceRewardBarTimer.Add(SaveManager.instance.levelData[i].A.ToString());

@@ -11,11 +11,11 @@ public class MoreGameCell : TableViewCell
     public Text numberText;
 
     public string appid; 
-    private bool assigned=false;
+    private MoreGameCellInfo assigned;
 
     public void SetCellInfo(int row, MoreGameCellInfo cellInfo)
     { 
-        if(!assigned)
+        if(assigned != cellInfo)
         {
             titleText.text = cellInfo.title;
             subTitleText.text = cellInfo.subTitle;
@@ -27,7 +27,7 @@ public class MoreGameCell : TableViewCell
             numberText.text = (row + 1).ToString(); 
 
             iconImage.sprite = Sprite.Create(cellInfo.tex, new Rect(0, 0, cellInfo.tex.width, cellInfo.tex.height), new Vector2(0.5f, 0.5f));
-            assigned=true;
+            assigned=cellInfo;
         }
     }
 

@@ -23,10 +23,11 @@ public class MoreGameConfigDownload : MonoBehaviour
             if (www.bytes.Length > 0)
             {
                 WebDataSave.SaveJsonToLocal(filename, www.bytes);
-                if (downloadCallBack != null)
-                {
-                    downloadCallBack(null);
-                }
+            }
+            // Called on a failed download too, so the list saved before is read.
+            if (downloadCallBack != null)
+            {
+                downloadCallBack(null);
             }
             started = false;
             DestroyObject(this.gameObject);

@@ -29,11 +29,13 @@ public class MoreGameImageDownload : MonoBehaviour
                 www.LoadImageIntoTexture(_cellInfo.tex);
             }
 
-            WebDataSave.SaveImageToLocal(filename, www.bytes);
+            // A failed download saves nothing and hands on null, which adds no row.
+            if (www.bytes.Length > 0)
+                WebDataSave.SaveImageToLocal(filename, www.bytes);
              
             if (downloadCallBack != null)
             {
-                downloadCallBack(_cellInfo);
+                downloadCallBack(www.bytes.Length > 0 ? _cellInfo : null);
             }
             started = false;
             DestroyObject(this.gameObject);

@@ -65,14 +65,14 @@ public class MoreGameTableViewController : MonoBehaviour, ITableViewDataSource
             cell = UnityEngine.Object.Instantiate(m_cellPrefab) as MoreGameCell;
             cell.name = "MoreGameCellInstance_" + (++m_numInstancesCreated);
 
-            if (row < MoreGameDataSource.instance.cellList.Count)
-            {
-                var cellInfo = (MoreGameCellInfo)MoreGameDataSource.instance.cellList[row];
-                cell.SetCellInfo(row, cellInfo);
-            }
-
             var btn = cell.enterButton;
             btn.onClick.AddListener(()=> { EnterButtonOnClick(btn.gameObject); });
+        }
+
+        if (row < MoreGameDataSource.instance.cellList.Count)
+        {
+            var cellInfo = (MoreGameCellInfo)MoreGameDataSource.instance.cellList[row];
+            cell.SetCellInfo(row, cellInfo);
         }
         return cell;
     }

@@ -33,7 +33,7 @@ public class SoundControllerOfChallengeMode : MonoBehaviour
     {
         mInstance = this;
         // The local variable is never used.
-        AudioClip click = clickSource.GetComponent<AudioClip>();
+        AudioClip click = clickSource.clip;
     }
 
     // Update is called once per frame

@@ -51,6 +51,10 @@ public class EndlessTests : GameTest
 		Assert.All(Blocks.Values, b => Assert.Contains(Picture(b), LevelManager.Instance.spriteOfJiHe));
 		Do("wait 2.5");
 		Assert.Equal(31, Blocks.Count);
+		StartSeen();
+		Do("click EndlessSettingButton", "type BlockCountField 120", "click PlayButton", "wait 1");
+		Assert.Equal(108, Blocks.Count);
+		Assert.True(Active("RebornUI"));
 	}
 
 	[Fact]

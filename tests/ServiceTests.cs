@@ -109,7 +109,13 @@ public class ServiceTests : GameTest
 		Assert.Contains("admob banner shown", Printed());
 		Play("click ToChallengeButton", "wait 1.5", "click ChallengeModeButton");
 		Assert.Contains("admob banner shown", Printed());
+		Chartboost.closeEarly = true;
 		Play("click Level1", "click PlayButton", "wait 2", "click CrossButton", "click FreeCrossButton");
+		Assert.False(Active("VideoLoading"));
+		Assert.Equal("0", TextOf("CrossCountText"));
+		Chartboost.closeEarly = false;
+		Printed();
+		Play("click FreeCrossButton");
 		Assert.Contains("chartboost rewarded video shown", Printed());
 		Assert.Equal("Get 3 Items", TextOf("PopTip"));
 		Assert.False(Active("VideoLoading"));

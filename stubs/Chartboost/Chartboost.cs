@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost SDK (ChartboostSDK): interstitials and rewarded videos are always
 // cached, as with the SDK's auto-caching. A rewarded video completes and closes at once. The no-fill
-// switch is for tests only.
+// and close-early switches are for tests only.
 using System;
 using UnityEngine;
 
@@ -20,6 +20,8 @@ namespace ChartboostSDK
 	{
 		/// <summary>Tests only: no ad is cached, and a rewarded video fails to load.</summary>
 		public static bool noFill;
+		/// <summary>Tests only: the player closes a rewarded video before its end.</summary>
+		public static bool closeEarly;
 
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
 		public static event Action<CBLocation> didDismissRewardedVideo;
@@ -47,7 +49,10 @@ namespace ChartboostSDK
 				return;
 			}
 			Console.WriteLine("chartboost rewarded video shown");
-			didCompleteRewardedVideo?.Invoke(location, 1);
+			if (closeEarly)
+				didDismissRewardedVideo?.Invoke(location);
+			else
+				didCompleteRewardedVideo?.Invoke(location, 1);
 			didCloseRewardedVideo?.Invoke(location);
 		}
 	}

@@ -61,6 +61,7 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
 		public bool mute;
 		public float time;
 		public int playCount;
