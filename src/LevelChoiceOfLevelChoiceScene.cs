@@ -101,6 +101,10 @@ public class LevelChoiceOfLevelChoiceScene : MonoBehaviour {
 		{
 			blockTypeForDouble.SetActive(true);
 			blockTypeForSingle.SetActive(false);
+			foreach(GameObject type in InitUserLevel.Instance._typesOfDouble)
+			{
+				type.SetActive(false);
+			}
 			// The chosen layout array must have at least subtype slots, and subobjectList must
 			// hold that many entries.
 			for(int i=0;i<int.Parse(InitUserLevel.listSubtype[StaticVariableInChallengeMode.levelCountOfChallengeMode]);i++)
@@ -115,6 +119,10 @@ public class LevelChoiceOfLevelChoiceScene : MonoBehaviour {
 		{
 			blockTypeForDouble.SetActive(false);
 			blockTypeForSingle.SetActive(true);
+			foreach(GameObject type in InitUserLevel.Instance._typesOfSingle)
+			{
+				type.SetActive(false);
+			}
 			for(int i=0;i<int.Parse(InitUserLevel.listSubtype[StaticVariableInChallengeMode.levelCountOfChallengeMode]);i++)
 			{
 				

@@ -117,6 +117,10 @@ public class ShowDetailInLevelUI : MonoBehaviour
         {
             blockTypeForDouble.SetActive(true);
             blockTypeForSingle.SetActive(false);
+            foreach (GameObject type in SpriteManager.Instance._typesOfDouble)
+            {
+                type.SetActive(false);
+            }
             // The number of goal icons shown equals the subtype count, which must not exceed the
             // icon and subobject arrays.
             for (int i = 0; i < int.Parse(InitUserLevel.listSubtype[StaticVariableInChallengeMode.levelCountOfChallengeMode]); i++)
@@ -129,6 +133,10 @@ public class ShowDetailInLevelUI : MonoBehaviour
         {
             blockTypeForDouble.SetActive(false);
             blockTypeForSingle.SetActive(true);
+            foreach (GameObject type in SpriteManager.Instance._typesOfSingle)
+            {
+                type.SetActive(false);
+            }
             for (int i = 0; i < int.Parse(InitUserLevel.listSubtype[StaticVariableInChallengeMode.levelCountOfChallengeMode]); i++)
             {
                 SpriteManager.Instance._typesOfSingle[i].SetActive(true);

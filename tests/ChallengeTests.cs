@@ -284,6 +284,8 @@ public class ChallengeTests : GameTest
 		Assert.False(Active("Single3") || Active("BlockTypeForDouble"));
 		Assert.True(Paired(kinds, 1));
 		Assert.DoesNotContain(kinds[2], kinds.Take(2));
+		Do("click Level7");
+		Assert.False(Active("Single2"));
 		Do("click LevelBackButton", "click Level36");
 		kinds = Kinds("Double", 4);
 		Assert.True(Paired(kinds, 2));
