@@ -72,6 +72,10 @@ public class Admob
     /// </summary>
     void InterRequest()
     {
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(_interId);
 
         // Called when an ad request has successfully loaded.

@@ -37,6 +37,9 @@ public class Common
 		AndroidJavaObject locale = cls.CallStatic<AndroidJavaObject>("getDefault");
 		AndroidJavaObject US = cls.GetStatic<AndroidJavaObject>("US");
 		country = locale.Call<string>("getDisplayLanguage", US);
+		US.Dispose();
+		locale.Dispose();
+		cls.Dispose();
 		if (country.Equals("Chinese")) {
 			return 1;
 		} else {

@@ -251,11 +251,9 @@ public class GridCreater : MonoBehaviour {
 			updateCount = 0;
 			updateLevel++;
 			
-			// These three tweens start in the same frame on one transform; the last started wins
-			// out, leaving scale 1.
 			updateCountText.transform.DOScale(0.1f, 0.1f);
-			updateCountText.transform.DOScale(3f, 0.05f);
-			updateCountText.transform.DOScale(1f, 0.5f);
+			updateCountText.transform.DOScale(3f, 0.05f).SetDelay(0.1f);
+			updateCountText.transform.DOScale(1f, 0.5f).SetDelay(0.15f);
 			resettimer = float.Parse(listRefreshTime[updateLevel-1]);
 			return resettimer;
 		}else{

@@ -84,6 +84,7 @@ public class Leaderboard : MonoBehaviour
                 if (success)
                 {
                     Debug.Log("Login Sucess"); 
+                    Social.ShowLeaderboardUI();
                 }
                 else
                 {
@@ -91,7 +92,10 @@ public class Leaderboard : MonoBehaviour
                 } 
             });
         }
-        Social.ShowLeaderboardUI();
+        else
+        {
+            Social.ShowLeaderboardUI();
+        }
     }
 
     public void ShowAchievement()

@@ -29,6 +29,7 @@ public class MoreGameConfigDownload : MonoBehaviour
             {
                 downloadCallBack(null);
             }
+            www.Dispose();
             started = false;
             DestroyObject(this.gameObject);
         }

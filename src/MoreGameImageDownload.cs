@@ -37,6 +37,7 @@ public class MoreGameImageDownload : MonoBehaviour
             {
                 downloadCallBack(www.bytes.Length > 0 ? _cellInfo : null);
             }
+            www.Dispose();
             started = false;
             DestroyObject(this.gameObject);
         }

@@ -26,8 +26,9 @@ public class MoreGameImageLoader : MonoBehaviour
 
             if (downloadCallBack != null)
             {
-                downloadCallBack(param);
+                downloadCallBack(www.bytes.Length > 0 ? param : null);
             }
+            www.Dispose();
             started = false;
             DestroyObject(this.gameObject);
         }

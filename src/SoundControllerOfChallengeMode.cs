@@ -56,9 +56,9 @@ public class SoundControllerOfChallengeMode : MonoBehaviour
             resetToolSource.Play();
             GameControllerOfChallengeMode.Instance.isClickedResetTool = false;
         }
-        // The flag is cleared without playing any sound.
         if (CountRewardTimer.Instance.isAddRewardTime)
         {
+            addPointSource.Play();
             CountRewardTimer.Instance.isAddRewardTime = false;
         }
     }

@@ -1,6 +1,6 @@
-// Stand-in for DOTween (DG.Tweening): the shortcuts the game calls. Each tween takes its start
-// value on its first frame, moves linearly to the end value over its duration, ends exactly on it,
-// and stops when its target is destroyed.
+// Stand-in for DOTween (DG.Tweening): the shortcuts the game calls. Each tween waits out its delay,
+// takes its start value on its next frame, moves linearly to the end value over its duration, ends
+// exactly on it, and stops when its target is destroyed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +13,7 @@ namespace DG.Tweening
 	public class Tweener
 	{
 		internal UnityEngine.Object target;
-		internal float duration, elapsed;
+		internal float duration, elapsed, delay;
 		internal Action begin;
 		internal Action<float> apply;
 
@@ -35,6 +35,12 @@ namespace DG.Tweening
 			return tween;
 		}
 
+		public Tweener SetDelay(float delay)
+		{
+			this.delay = delay;
+			return this;
+		}
+
 		static void Step()
 		{
 			foreach (var tween in running.ToArray())
@@ -42,6 +48,11 @@ namespace DG.Tweening
 				if (!tween.target)
 				{
 					running.Remove(tween);
+					continue;
+				}
+				if (tween.delay > 0f)
+				{
+					tween.delay -= Time.deltaTime;
 					continue;
 				}
 				if (tween.elapsed == 0f)

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): ads load at once and print what they
-// show; showing an interstitial uses it up.
+// show; showing or destroying an interstitial uses it up.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -53,5 +53,6 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine("admob interstitial shown");
 			loaded = false;
 		}
+		public void Destroy() { loaded = false; }
 	}
 }

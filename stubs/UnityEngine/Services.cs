@@ -39,7 +39,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -63,6 +63,8 @@ namespace UnityEngine
 			isDone = true;
 		}
 
+		public void Dispose() { bytes = null; }
+
 		/// <summary>Gives the texture the width and height in the PNG header.</summary>
 		public void LoadImageIntoTexture(Texture2D texture)
 		{
@@ -83,12 +85,13 @@ namespace UnityEngine
 		public static string ToJson(object obj, bool prettyPrint = false) { return JsonSerializer.Serialize(obj, obj.GetType(), Options(prettyPrint)); }
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		protected string className;
 		object value;
 
 		public AndroidJavaObject(string className, object value = null) { this.className = className; this.value = value; }
+		public void Dispose() { value = null; }
 
 		public T Call<T>(string methodName, params object[] args)
 		{
