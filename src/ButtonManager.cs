@@ -211,7 +211,7 @@ public class ButtonManager : MonoBehaviour
 		// stacking copies.
 		if(bgSource==null)
 		{
-			bgSource=Instantiate(BGSource) as AudioSource;
+			bgSource=Instantiate(BGSource);
 		}
 		DontDestroyOnLoad(bgSource);
 

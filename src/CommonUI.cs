@@ -29,7 +29,7 @@ public class CommonUI : MonoBehaviour {
 		set
 		{
 			if (loadImage != null)
-				loadImage.fillAmount = (float)value / 100f;
+				loadImage.fillAmount = value / 100f;
 		}
 	}
 	

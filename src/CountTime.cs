@@ -145,7 +145,7 @@ public class CountTime : MonoBehaviour{
 			// Runs once when both digits reach zero; showTimeIsDone keeps the "+points" label from
 			// being spawned every frame.
 			if(_timeforexchange <= 0 && _timeMilliSecond <= 0 && !showTimeIsDone){
-				GameObject ClonePoint = (GameObject)Instantiate (addPoint) ;
+				GameObject ClonePoint = Instantiate (addPoint) ;
 				ClonePoint.transform.SetParent(timeText.transform);
 				ClonePoint.GetComponent<Text> ().text ="+" + restTimeToScore;
 				ClonePoint.transform.localPosition=new Vector3(-270,-460,0);

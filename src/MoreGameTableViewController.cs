@@ -62,7 +62,7 @@ public class MoreGameTableViewController : MonoBehaviour, ITableViewDataSource
             as MoreGameCell;
         if (cell == null)
         {
-            cell = UnityEngine.Object.Instantiate(m_cellPrefab) as MoreGameCell;
+            cell = UnityEngine.Object.Instantiate(m_cellPrefab);
             cell.name = "MoreGameCellInstance_" + (++m_numInstancesCreated);
 
             var btn = cell.enterButton;
