@@ -30,8 +30,7 @@ public class BlockCreaterOfChallengeMode : MonoBehaviour
 
         // Block set follows the last digit of the level count, so levels 3, 13 and 23 all use the
         // same set; 0 to 9 maps onto the ten arrays in TypeOfBlock.
-        int blockyype = levelcount % 10;
-        return blockyype;
+        return levelcount % 10;
     }
 
     public GameObject[] TypeOfBlock(int levelcount)
@@ -129,15 +128,14 @@ public class BlockCreaterOfChallengeMode : MonoBehaviour
 
     public int[] GetPairType(int suptype)
     {
-        int[] pairType = new int[2];
         switch (suptype)
         {
             // Kinds come in fixed pairs: index 0 gives 0 and 1, 1 gives 2 and 3, 2 gives 4 and 5,
             // 3 gives 6 and 7. Any other index gives null.
-            case 0: int[] pairType0 = { 0, 1 }; pairType = pairType0; return pairType0;
-            case 1: int[] pairType1 = { 2, 3 }; pairType = pairType1; return pairType1;
-            case 2: int[] pairType2 = { 4, 5 }; pairType = pairType2; return pairType2;
-            case 3: int[] pairType3 = { 6, 7 }; pairType = pairType3; return pairType3;
+            case 0: return new int[] { 0, 1 };
+            case 1: return new int[] { 2, 3 };
+            case 2: return new int[] { 4, 5 };
+            case 3: return new int[] { 6, 7 };
             default: return null;
         }
     }

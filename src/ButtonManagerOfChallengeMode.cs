@@ -330,7 +330,6 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
         gameController.GetComponent<Collider2D>().enabled = false;  
 
         pauseUI.SetActive(true);
-        pauseUI.SetActive(true);
 
         PlayPauseAnimator();
         // The interstitial waits one second so it comes after the pause animation starts.

@@ -93,7 +93,6 @@ public class GameControllerOfChallengeMode : MonoBehaviour
                     _reduceTimeText.GetComponent<TextMesh>().text = "-1s";
                     _reduceTimeText.transform.SetParent(GridCreaterOfChallengeMode.Instance.GetClickedGrid(mouseWorldPosition).transform);
                     _reduceTimeText.transform.localPosition = Vector2.zero;
-                    Color initialColor = _reduceTimeText.GetComponent<TextMesh>().color;
                     _reduceTimeText.transform.DOLocalMoveY(0.75f, 0.5f);
                 }
             }
@@ -201,20 +200,19 @@ public class GameControllerOfChallengeMode : MonoBehaviour
     /// </summary>
     public float GetRewardTimer()
     {
-        int rewardTimer = 0;
         if (theSameTypeBlockList.Count == 2)
         {
-            return rewardTimer += 2;
+            return 2;
         }
         if (theSameTypeBlockList.Count == 3)
         {
-            return rewardTimer += 3;
+            return 3;
         }
         if (theSameTypeBlockList.Count == 4)
         {
-            return rewardTimer += 4;
+            return 4;
         }
-        return rewardTimer = 0;
+        return 0;
     }
 
     /// <summary>

@@ -98,15 +98,13 @@ public class GridCreater : MonoBehaviour {
 		updateCountText.text = updateLevel.ToString ();
 		for (int r = 0; r < rowNum; r++) {
 						for (int c = 0; c < columnNum; c++) {
-							GameObject[,] tempArray = new GameObject[rowNum, columnNum];
-							tempArray [r, c] = Instantiate (_grid);
-							tempArray [r, c].transform.SetParent (this.transform);
+							gridArray [r, c] = Instantiate (_grid);
+							gridArray [r, c].transform.SetParent (this.transform);
 							// The cell name is its id (r * 12 + c), which GetRowNum and
 							// GetColumnNum turn back into the row and column.
 							int _name = r * 12 + c;
-							tempArray [r, c].transform.localPosition = new Vector3 (r * gridGap, c * gridGap, 0.0f);
-							tempArray [r, c].name = _name.ToString ();
-							gridArray [r, c] = tempArray [r, c];
+							gridArray [r, c].transform.localPosition = new Vector3 (r * gridGap, c * gridGap, 0.0f);
+							gridArray [r, c].name = _name.ToString ();
 						}
 				}
 		// Checkerboard fill: the first cell of each row of 12 alternates between sprites 0 and 1,

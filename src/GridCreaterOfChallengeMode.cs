@@ -65,14 +65,12 @@ public class GridCreaterOfChallengeMode : MonoBehaviour
     {
         // Row and column are derived with a fixed width of 12, not columnNum, so IDs match only
         // while the board stays 12 wide; e.g. ID 27 gives row 2, column 3.
-        int rowNum = UniqueID / 12;
-        return rowNum;
+        return UniqueID / 12;
     }
 
     public int GetColumnNum(int UniqueID)
     {
-        int columnNum = UniqueID % 12;
-        return columnNum;
+        return UniqueID % 12;
     }
 
     // Use this for initialization
@@ -87,19 +85,15 @@ public class GridCreaterOfChallengeMode : MonoBehaviour
         {
             for (int j = 0; j < columnNum; j++)
             {
-                // A fresh temporary array is made per cell; only gridArray keeps the created
-                // objects.
-                GameObject[,] grid = new GameObject[rowNum, columnNum];
-                grid[i, j] = GameObject.Instantiate(_grid);
-                grid[i, j].transform.SetParent(gameObject.transform);
+                gridArray[i, j] = GameObject.Instantiate(_grid);
+                gridArray[i, j].transform.SetParent(gameObject.transform);
                 // The name is the cell's ID, so a clicked cell's name gives back its row and
                 // column through GetRowNum and GetColumnNum.
                 int uniqueID = i * 12 + j;
                 // The row index drives x and the column index drives y, so rows lay out
                 // horizontally.
-                grid[i, j].transform.localPosition = new Vector3(i * gridGap, j * gridGap, 0F);
-                grid[i, j].gameObject.name = uniqueID.ToString();
-                gridArray[i, j] = grid[i, j];
+                gridArray[i, j].transform.localPosition = new Vector3(i * gridGap, j * gridGap, 0F);
+                gridArray[i, j].name = uniqueID.ToString();
             }
         }
 

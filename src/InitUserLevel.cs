@@ -109,24 +109,19 @@ public class InitUserLevel : MonoBehaviour {
 	/// </summary>
 	public int[] GetPairType(int suptype)
 	{
-		int[] pairType=new int[2];
 		switch(suptype)
 		{
 			case 0:
 				int[] pairTypeOfGrayScale={0,1};
-				pairType=pairTypeOfGrayScale;
 				return pairTypeOfGrayScale;
 			case 1:
 				int[] pairTypeOfWater={2,3};
-				pairType=pairTypeOfWater;
 				return pairTypeOfWater;
 			case 2:
 				int[] pairTypeOfCandy={4,5};
-				pairType=pairTypeOfCandy;
 				return pairTypeOfCandy;
 			case 3:
 				int[] pairTypeOfMahJong={6,7};
-				pairType=pairTypeOfMahJong;
 				return pairTypeOfMahJong;
 			default:
 				break;

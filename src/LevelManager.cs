@@ -46,9 +46,6 @@ public class LevelManager : MonoBehaviour {
     }
     void Awake()
     {
-        Text _gameOverScoreText = gameOverScoreText.GetComponent<Text>();
-        Text _bestScoreText = bestScoreText.GetComponent<Text>();
-
         mInstance = this;
         // The static levelCount survives scene reloads, so each new EndlessMode load reads the
         // count that CreateGuoDuLan raised.

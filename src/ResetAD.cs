@@ -15,7 +15,7 @@ public class ResetAD:MonoBehaviour
 			
 			if (removeADButton != null)
 			{  
-				removeADButton.gameObject.SetActive(true);;
+				removeADButton.gameObject.SetActive(true);
 			}
 			if (restoreButton != null)
 			{

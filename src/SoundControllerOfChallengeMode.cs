@@ -32,8 +32,6 @@ public class SoundControllerOfChallengeMode : MonoBehaviour
     void Awake()
     {
         mInstance = this;
-        // The local variable is never used.
-        AudioClip click = clickSource.clip;
     }
 
     // Update is called once per frame

@@ -33,7 +33,7 @@ public class UserLevelManager : MonoBehaviour
        if (SaveManager.instance.loadDone == false && SaveManager.instance.w.isDone == true)
        {
            string jsonTxt = Encoding.UTF8.GetString(SaveManager.instance.w.bytes);
-           SaveManager.instance.levelData = JsonHelper.FromJson<LevelData>(jsonTxt); ;
+           SaveManager.instance.levelData = JsonHelper.FromJson<LevelData>(jsonTxt);
            Debug.Log("Load for Android " + SaveManager.instance.levelData.Length);
            SaveManager.instance.loadDone = true;
        }
