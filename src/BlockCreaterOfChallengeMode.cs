@@ -98,11 +98,11 @@ public class BlockCreaterOfChallengeMode : MonoBehaviour
     /// <param name="UniqueID">Unique I.</param>
     public int GetUniqueID(int UniqueID)
     {
-        // The fallback candidate is drawn from 0 to 107, not from gridCount, so any free key in
-        // that range can be returned once the requested one is taken.
-        int _id = UnityEngine.Random.Range(0, 108);
+        // The fallback candidate is drawn from the whole board, so any free key can be returned
+        // once the requested one is taken.
+        int _id = UnityEngine.Random.Range(0, GridCreaterOfChallengeMode.gridCount);
         // The requested key is kept whenever it is free. Otherwise this keeps redrawing until a
-        // free key turns up, so at least one key in 0 to 107 must be missing from the dictionary
+        // free key turns up, so at least one key on the board must be missing from the dictionary
         // or the recursion never ends.
         if (!IdDicOfChallengeMode.ContainsKey(UniqueID))//字典中是否包含指定键
         {

@@ -153,7 +153,7 @@ public class LevelManagerOfChallengeMode : MonoBehaviour
             if (!isUnlockDone)
             {
                 // The index is raised briefly so the unlock key names the next level, then lowered
-                // again at 396.
+                // again below.
                 StaticVariableInChallengeMode.levelCountOfChallengeMode++;
                 PlayerPrefs.SetInt(StaticVariableInChallengeMode.levelCountOfChallengeMode + "Unlock", 1);
                 // Counts every unlocked level from 0 to 99, so _unlockCount is the full number of
