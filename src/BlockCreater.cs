@@ -37,12 +37,12 @@ public class BlockCreater : MonoBehaviour {
 		}
 	}
 
-	public int ChooseBlockType(int levelcount1){
+	public int ChooseBlockType(int levelcount){
 
 			
 		// The level number picks one of ten themes, so they repeat every ten levels. For example,
 		// level 23 gives 3, which is the BoLang set.
-		return levelcount1 % 10;
+		return levelcount % 10;
 	}
 
 	public GameObject[] TypeOfBlock(int levelcount){

@@ -126,9 +126,9 @@ public class BlockCreaterOfChallengeMode : MonoBehaviour
 
     }
 
-    public int[] GetPairType(int suptype)
+    public int[] GetPairType(int pairId)
     {
-        switch (suptype)
+        switch (pairId)
         {
             // Kinds come in fixed pairs: index 0 gives 0 and 1, 1 gives 2 and 3, 2 gives 4 and 5,
             // 3 gives 6 and 7. Any other index gives null.

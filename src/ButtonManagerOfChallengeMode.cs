@@ -103,9 +103,9 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     /// </summary>
     public void PlayLevelChoiceUIAnimator()
     {
-        Animator anitor = levelChoiceUI.GetComponent<Animator>();
+        Animator animator = levelChoiceUI.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             levelChoiceUI.AddComponent<Animator>().runtimeAnimatorController = levelChoiceUIController;
             // Unscaled time keeps the animation running while Time.timeScale is 0.
@@ -118,19 +118,19 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     /// </summary>
     public void DeleteLevelChoiceUIAnimator()
     {
-        Animator anitor = levelChoiceUI.GetComponent<Animator>();
+        Animator animator = levelChoiceUI.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
     }
 
     public void PlayLevelUIAnimator()
     {
-        Animator anitor = levelUI.GetComponent<Animator>();
+        Animator animator = levelUI.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             levelUI.AddComponent<Animator>().runtimeAnimatorController = LevelUiController;
             levelUI.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
@@ -138,20 +138,20 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     }
     public void DeleteLevelUIAnimator()
     {
-        Animator anitor = levelUI.GetComponent<Animator>();
+        Animator animator = levelUI.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
 
     }
 
     public void PlayCommentAnimator()
     {
-        Animator anitor = commentUI.GetComponent<Animator>();
+        Animator animator = commentUI.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             commentUI.AddComponent<Animator>().runtimeAnimatorController = commentController;
             commentUI.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
@@ -159,49 +159,49 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     }
     public void DeleteCommentAnimator()
     {
-        Animator anitor = commentUI.GetComponent<Animator>();
+        Animator animator = commentUI.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
 
     }
     public void DeletepurchaseCrossToolUIAnimator()
     {
-        Animator anitor = purchaseCrossButton.GetComponent<Animator>();
+        Animator animator = purchaseCrossButton.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
 
     }
     public void DeletepurchaseResetToolUIAnimator()
     {
-        Animator anitor = purchaseResetBlockButtonUI.GetComponent<Animator>();
+        Animator animator = purchaseResetBlockButtonUI.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
 
     }
     public void DeletePauseAnimator()
     {
-        Animator anitor = pauseUI.GetComponent<Animator>();
+        Animator animator = pauseUI.GetComponent<Animator>();
 
-        if (anitor != null)
+        if (animator != null)
         {
-            Destroy(anitor);
+            Destroy(animator);
         }
 
     }
     public void PlaypurchaseCrossToolUIAnimator()
     {
-        Animator anitor = purchaseCrossButton.GetComponent<Animator>();
+        Animator animator = purchaseCrossButton.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             purchaseCrossButton.AddComponent<Animator>().runtimeAnimatorController = purchaseCrossToolUIController;
             purchaseCrossButton.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
@@ -209,9 +209,9 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     }
     public void PlaypurchaseResetToolUIAnimator()
     {
-        Animator anitor = purchaseResetBlockButtonUI.GetComponent<Animator>();
+        Animator animator = purchaseResetBlockButtonUI.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             purchaseResetBlockButtonUI.AddComponent<Animator>().runtimeAnimatorController = purchaseResetToolUIController;
             purchaseResetBlockButtonUI.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
@@ -219,9 +219,9 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     }
     public void PlayPauseAnimator()
     {
-        Animator anitor = pauseUI.GetComponent<Animator>();
+        Animator animator = pauseUI.GetComponent<Animator>();
 
-        if (anitor == null)
+        if (animator == null)
         {
             pauseUI.AddComponent<Animator>().runtimeAnimatorController = pauseController;
             pauseUI.GetComponent<Animator>().updateMode = AnimatorUpdateMode.UnscaledTime;
@@ -369,7 +369,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
 
             // Strictly greater, so at exactly 300 seconds the countdown shows 00:00 for one more
             // second.
-            if (GetSecFrom2010() > PlayerPrefs.GetInt("videoTime" + toolTypeName) + videoTime)
+            if (GetSecFrom2015() > PlayerPrefs.GetInt("videoTime" + toolTypeName) + videoTime)
             {
                 if (!resetFreeBtn.gameObject.activeSelf)
                 {
@@ -382,7 +382,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
             {
                 // Example: watched 130 s ago gives relativeTime 130, remaining 170, so minute 2,
                 // second 50 and "02:50".
-                int relativeTime = GetSecFrom2010() - PlayerPrefs.GetInt("videoTime" + toolTypeName);
+                int relativeTime = GetSecFrom2015() - PlayerPrefs.GetInt("videoTime" + toolTypeName);
                 int minute = (videoTime - relativeTime) / 60;
                 int second = videoTime - relativeTime - minute * 60;
 
@@ -400,7 +400,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
         }
         if (toolTypeName == "cross")
         {
-            if (GetSecFrom2010() > PlayerPrefs.GetInt("videoTime" + toolTypeName) + videoTime)
+            if (GetSecFrom2015() > PlayerPrefs.GetInt("videoTime" + toolTypeName) + videoTime)
             {
                 if (!crossFreeBtn.gameObject.activeSelf)
                 {
@@ -411,7 +411,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
             }
             else
             {
-                int relativeTime = GetSecFrom2010() - PlayerPrefs.GetInt("videoTime" + toolTypeName);
+                int relativeTime = GetSecFrom2015() - PlayerPrefs.GetInt("videoTime" + toolTypeName);
                 int minute = (videoTime - relativeTime) / 60;
                 int second = videoTime - relativeTime - minute * 60;
 
@@ -429,7 +429,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
     /// stored by this same method, so only differences matter. Ticks are 100 ns, so dividing by
     /// 10000 and then 1000 gives seconds. The int overflows after about 68 years.
     /// </summary>
-    private int GetSecFrom2010()
+    private int GetSecFrom2015()
     {
         int total = 0;
 
@@ -471,7 +471,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
         PlayerPrefs.SetInt("CrossToolCount", StaticVariable.crossToolCount);
         // Undoes the lock set when the purchase panel opened: board input, pause button and timer.
         gameController.transform.GetComponent<Collider2D>().enabled = true;
-        PlayerPrefs.SetInt("videoTimecross", GetSecFrom2010());
+        PlayerPrefs.SetInt("videoTimecross", GetSecFrom2015());
 
         purchaseCrossButton.SetActive(false);
         this.pauseButton.interactable = true;
@@ -490,7 +490,7 @@ public class ButtonManagerOfChallengeMode : MonoBehaviour
         StaticVariable.resetToolCount += 3;
         PlayerPrefs.SetInt("ResetToolCount", StaticVariable.resetToolCount);
         gameController.transform.GetComponent<Collider2D>().enabled = true;
-        PlayerPrefs.SetInt("videoTimereset", GetSecFrom2010());
+        PlayerPrefs.SetInt("videoTimereset", GetSecFrom2015());
 
         purchaseResetBlockButtonUI.SetActive(false);
         this.pauseButton.interactable = true;

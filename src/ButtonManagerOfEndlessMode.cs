@@ -177,7 +177,7 @@ public class ButtonManagerOfEndlessMode : MonoBehaviour
 		pauseButton.GetComponent<Button> ().interactable = true;   
 		LevelManager.Instance.backGround.transform.GetComponent<Collider2D> ().enabled = true;
 		// The stored time starts the cooldown that ShowVideoTime counts down for the cross tool.
-		PlayerPrefs.SetInt ("videoTimecross", GetSecFrom2010 ());   
+		PlayerPrefs.SetInt ("videoTimecross", GetSecFrom2015 ());   
 		GridCreater.Instance.isStopGame = false;
 	}
 
@@ -195,7 +195,7 @@ public class ButtonManagerOfEndlessMode : MonoBehaviour
 		pauseButton.GetComponent<Button> ().interactable = true;   
 		LevelManager.Instance.backGround.transform.GetComponent<Collider2D> ().enabled = true;
 		// The stored time starts the cooldown that ShowVideoTime counts down for the reset tool.
-		PlayerPrefs.SetInt ("videoTimereset", GetSecFrom2010 ());   
+		PlayerPrefs.SetInt ("videoTimereset", GetSecFrom2015 ());   
 		GridCreater.Instance.isStopGame = false;
 	}
 
@@ -211,7 +211,7 @@ public class ButtonManagerOfEndlessMode : MonoBehaviour
 		if (toolTypeName == "reset") {
 			// The free button comes back only once more than videoTime seconds have passed since
 			// the stored reward time.
-			if (GetSecFrom2010 () > PlayerPrefs.GetInt ("videoTime" + toolTypeName) + videoTime) {
+			if (GetSecFrom2015 () > PlayerPrefs.GetInt ("videoTime" + toolTypeName) + videoTime) {
 				if (!resetFreeBtn.gameObject.activeSelf) {
 					resetFreeBtn.SetActive (true);
 					resetVideoTimeText.gameObject.SetActive (false);
@@ -220,37 +220,37 @@ public class ButtonManagerOfEndlessMode : MonoBehaviour
 				// Seconds elapsed since the last rewarded video; the remainder of videoTime is
 				// split into minutes and seconds. Example: with videoTime 300 and 75 seconds
 				// elapsed, 225 remain, shown as "03:45".
-				int tempSec = GetSecFrom2010 () - PlayerPrefs.GetInt ("videoTime" + toolTypeName);
-				int tempMinus = (videoTime - tempSec) / 60;
-				int tempSeconds = videoTime - tempSec - tempMinus * 60;
+				int tempSec = GetSecFrom2015 () - PlayerPrefs.GetInt ("videoTime" + toolTypeName);
+				int tempMinutes = (videoTime - tempSec) / 60;
+				int tempSeconds = videoTime - tempSec - tempMinutes * 60;
 				if (!resetVideoTimeText.gameObject.activeSelf) {
 					resetVideoTimeText.gameObject.SetActive (true);
 					resetFreeBtn.SetActive (false);
 				}
-				resetVideoTimeText.text = string.Format ("{0:D2}:{1:D2}", tempMinus, tempSeconds);
+				resetVideoTimeText.text = string.Format ("{0:D2}:{1:D2}", tempMinutes, tempSeconds);
 			}
 		}
 		if (toolTypeName == "cross") {
-			if (GetSecFrom2010 () > PlayerPrefs.GetInt ("videoTime" + toolTypeName) + videoTime) {
+			if (GetSecFrom2015 () > PlayerPrefs.GetInt ("videoTime" + toolTypeName) + videoTime) {
 				if (!crossFreeBtn.gameObject.activeSelf) {
 					crossFreeBtn.SetActive (true);
 					crossVideoTimeText.gameObject.SetActive (false);
 				}
 			} else {
-				int tempSec = GetSecFrom2010 () - PlayerPrefs.GetInt ("videoTime" + toolTypeName);
-				int tempMinus = (videoTime - tempSec) / 60;
-				int tempSeconds = videoTime - tempSec - tempMinus * 60;
+				int tempSec = GetSecFrom2015 () - PlayerPrefs.GetInt ("videoTime" + toolTypeName);
+				int tempMinutes = (videoTime - tempSec) / 60;
+				int tempSeconds = videoTime - tempSec - tempMinutes * 60;
 				if (!crossVideoTimeText.gameObject.activeSelf) {
 					crossVideoTimeText.gameObject.SetActive (true);
 					crossFreeBtn.SetActive (false);
 				}
-				crossVideoTimeText.text = string.Format ("{0:D2}:{1:D2}", tempMinus, tempSeconds);
+				crossVideoTimeText.text = string.Format ("{0:D2}:{1:D2}", tempMinutes, tempSeconds);
 			}
 		}
 	}
 
 	//获取2015年到现在的秒数
-	private int GetSecFrom2010()
+	private int GetSecFrom2015()
 	{
 		int tempSec = 0;
 		// Whole seconds since the start of 2015 in local time: ticks are 100 ns, so dividing by

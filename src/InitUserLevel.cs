@@ -52,9 +52,9 @@ public class InitUserLevel : MonoBehaviour {
 	/// <summary>
 	/// Picture set cycles every ten levels: level index 23 gives 3, which selects spriteOfBoLang.
 	/// </summary>
-	public int ChooseBlockType(int levelcount1)
+	public int ChooseBlockType(int levelcount)
     {
-		return levelcount1%10;
+		return levelcount%10;
     }
 	/// <summary>
 	/// Index order here does not match field order; level 2 gets candy, level 9 gets nature.
@@ -107,9 +107,9 @@ public class InitUserLevel : MonoBehaviour {
 	/// Maps pair id 0 to 3 to two adjacent sprite indexes; any other id returns null and the
 	/// caller's [0] throws.
 	/// </summary>
-	public int[] GetPairType(int suptype)
+	public int[] GetPairType(int pairId)
 	{
-		switch(suptype)
+		switch(pairId)
 		{
 			case 0:
 				int[] pairTypeOfGrayScale={0,1};
@@ -134,14 +134,14 @@ public class InitUserLevel : MonoBehaviour {
 	/// </summary>
 	public int GetUniquePairId(int pairId,List<int> pairIdList)
 	{
-		int pairId1=UnityEngine.Random.Range(0,4);//0,1,2,3 grayScale,water,candy,mahJong
+		int randomPairId=UnityEngine.Random.Range(0,4);//0,1,2,3 grayScale,water,candy,mahJong
 		if(!(pairIdList.Contains(pairId)))
 		{
 			return pairId;
 		}
-		if(pairId1!=pairId && !(pairIdList.Contains(pairId1)))
+		if(randomPairId!=pairId && !(pairIdList.Contains(randomPairId)))
 		{
-			return pairId1;
+			return randomPairId;
 		}
 		return GetUniquePairId(pairId,pairIdList);
 	}

@@ -15,7 +15,7 @@ public class LevelChoiceOfLevelChoiceScene : MonoBehaviour {
 	public GameObject limitTime;//限时时长
 	public GameObject initBlockNum;//一局游戏中的总数量
 
-	public static int LevelLock1;
+	public static int LevelLock;
 	private GameObject button;
 
 	public GameObject[] leveltitle;
@@ -48,9 +48,9 @@ public class LevelChoiceOfLevelChoiceScene : MonoBehaviour {
 		button=EventSystem.current.currentSelectedGameObject;
 		// The level number is read from the button's label text, so labels must be plain numbers
 		// starting at 1; the stored index is zero based.
-		LevelLock1=int.Parse(button.GetComponentInChildren<Text>().text)-1;
-		StaticVariableInChallengeMode.levelCountOfChallengeMode=LevelLock1;
-		StaticVariableInChallengeMode.staticLevelCountOfChallengeMode=LevelLock1;
+		LevelLock=int.Parse(button.GetComponentInChildren<Text>().text)-1;
+		StaticVariableInChallengeMode.levelCountOfChallengeMode=LevelLock;
+		StaticVariableInChallengeMode.staticLevelCountOfChallengeMode=LevelLock;
 		levelChoiceUI.SetActive(false);
 		ButtonManagerOfLevelChoice.Instance.DeleteLevelChoiceUIAnimator();
 		ButtonManagerOfLevelChoice.Instance.PlayLevelUIAnimator();

@@ -215,9 +215,9 @@ public class LevelManager : MonoBehaviour {
         // key (0), the prompt appears on the seventh game over.
         if (PlayerPrefs.GetInt("ShowCommentUICount") != -1 && PlayerPrefs.GetInt("ShowCommentUICount") < 6)
         {
-            int a = PlayerPrefs.GetInt("ShowCommentUICount");
-            a++;
-            PlayerPrefs.SetInt("ShowCommentUICount", a);
+            int count = PlayerPrefs.GetInt("ShowCommentUICount");
+            count++;
+            PlayerPrefs.SetInt("ShowCommentUICount", count);
         }
         else if (PlayerPrefs.GetInt("ShowCommentUICount") == 6)
         {

@@ -65,9 +65,9 @@ public class ShowDetailInLevelUI : MonoBehaviour
             ButtonManagerOfChallengeMode.Instance.DeleteLevelChoiceUIAnimator();
             ButtonManagerOfChallengeMode.Instance.PlayLevelUIAnimator();
             ButtonManagerOfChallengeMode.Instance.ButtonSource.Play();
-            GameObject levelText = EventSystem.current.currentSelectedGameObject;
+            GameObject levelButton = EventSystem.current.currentSelectedGameObject;
             // Throws if the selected object's label is not an integer.
-            LevelLock = int.Parse(levelText.GetComponentInChildren<Text>().text) - 1;
+            LevelLock = int.Parse(levelButton.GetComponentInChildren<Text>().text) - 1;
             StaticVariableInChallengeMode.levelCountOfChallengeMode = LevelLock;
             StaticVariableInChallengeMode.staticLevelCountOfChallengeMode = LevelLock;
             ButtonManagerOfChallengeMode.Instance.levelChoiceUI.SetActive(false);
