@@ -19,7 +19,6 @@ namespace UnityEngine
 	}
 
 	public class Font : Object { }
-	public class AudioClip : Object { }
 	public class RuntimeAnimatorController : Object { }
 	public enum AnimatorUpdateMode { UnscaledTime }
 
@@ -61,7 +60,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool mute;
 		public float time;
 		public int playCount;
